@@ -403,7 +403,7 @@ public class ClearManager : MonoBehaviour
 
         if (BonusOn)
         {
-            BonusText.GetComponent<BonusCoinUp>().CoinUpStart();
+            StartCoroutine(BonusPanelOn());
         }
 
         RetryButton.GetComponent<ClearMap>().SizeUp();

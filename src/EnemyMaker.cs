@@ -20,7 +20,7 @@ public class EnemyMaker : MonoBehaviour
             EnemyPosition = Enemy.transform.position;
 
             // Maps world x and z to minimap pixels at 40 per unit, offset by MapGrid_D.
-            transform.localPosition = new Vector3(MapManager.MapGrid_D + EnemyPosition.x * 40, (MapManager.MapGrid_D) + EnemyPosition.z * 40, 0);
+            transform.localPosition = new Vector3(StageMapManager.MapGrid_D + EnemyPosition.x * 40, (StageMapManager.MapGrid_D) + EnemyPosition.z * 40, 0);
         }
     }
 }

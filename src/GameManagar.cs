@@ -187,11 +187,11 @@ public class GameManagar : MonoBehaviour
         TrueStageLevelText1.text = MasterData.Level.ToString();
         TrueStageLevelText2.text = MasterData.Level.ToString();
         StageNumber.text = MasterData.Level.ToString();
-        FootMaxText.text = MasterData.FootMax.ToString();
         // The selection map is removed before the maze and map are built for the current level.
         Destroy(StageMap);
         MazeSetManager.GetComponent<MazeSetManager>().MazeBuild();
-        MapSetManager.GetComponent<MapManager>().MapBuild();
+        FootMaxText.text = MasterData.FootMax.ToString();
+        MapSetManager.GetComponent<StageMapManager>().StageMapSet();
 
         //遷移用カメラを行きたい位置へ移動させるスクリプトを起動
         FastCamera.GetComponent<DoorLookAt>().enabled = true;

@@ -18,6 +18,6 @@ public class PlayerMaker : MonoBehaviour
     {
         PlayerPosition = Camera.transform.position;
         // Grid offset plus 40 units per world cell, e.g. camera at x=2, z=3 gives (D+80, D+120).
-        transform.localPosition = new Vector3(MapManager.MapGrid_D + PlayerPosition.x * 40, MapManager.MapGrid_D + PlayerPosition.z * 40, 0);
+        transform.localPosition = new Vector3(StageMapManager.MapGrid_D + PlayerPosition.x * 40, StageMapManager.MapGrid_D + PlayerPosition.z * 40, 0);
     }
 }

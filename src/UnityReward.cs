@@ -69,7 +69,7 @@ public class UnityReward : MonoBehaviour
 				Debug.Log("The ad was successfully shown.");
 				RewardOn.GetComponent<RewardOn>().RewardStart();
 				RewardButton.GetComponent<ResumeTime>().NextSet();
-				RewardPanel.GetComponent<RewardPanelScript>().PanelClose();
+				RewardPanel.GetComponent<InformationIO>().BoardClose();
 
 				break;
 			case ShowResult.Skipped:
