@@ -68,7 +68,9 @@ public class SettingButton : MonoBehaviour {
 
     //閉じるボタンを押されたときの処理
     public void CloseClick() {
-        // Collapses the panel fast without changing SettingOpenFlg or MoveOn.
+        // Collapses the panel fast and leaves the game as the close branch of OnClick does.
         SettingPanel.transform.DOScale(new Vector3(0.35f, 0.0f, 1.0f), 0.1f);
+        SettingCloseButton.transform.DOScale(new Vector3(0.0f, 0.0f, 1.0f), 0.2f);
+        SettingOpenFlg = false;
     }
 }
