@@ -13,10 +13,7 @@ namespace DG.Tweening
             return position == 0f ? from : from + (to - from) * position;
         }
 
-        static Vector3 End(Tween tween, Vector3 start, Vector3 endValue)
-        {
-            return tween.relative ? start + endValue : endValue;
-        }
+        static Vector3 End(Tween tween, Vector3 start, Vector3 endValue) => tween.relative ? start + endValue : endValue;
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
@@ -44,75 +41,86 @@ namespace DG.Tweening
             });
         }
 
-        /// <summary>Moves only the local x; the other axes keep what they have each frame.</summary>
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
-            return new Tweener(target, duration, tween =>
-            {
-                float start = target.localPosition.x;
-                float end = tween.relative ? start + endValue : endValue;
-                return position =>
-                {
-                    Vector3 now = target.localPosition;
-                    target.localPosition = new Vector3(DOTween.Lerp(start, end, position), now.y, now.z);
-                };
-            });
+            return LocalMoveAxis(target, 0, endValue, duration);
         }
 
-        /// <summary>Moves only the local y; the other axes keep what they have each frame.</summary>
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
+        {
+            return LocalMoveAxis(target, 1, endValue, duration);
+        }
+
+        /// <summary>Moves one local axis (0 = x, 1 = y); the other axes keep what they have each frame.</summary>
+        static Tweener LocalMoveAxis(Transform target, int axis, float endValue, float duration)
         {
             return new Tweener(target, duration, tween =>
             {
-                float start = target.localPosition.y;
+                float start = axis == 0 ? target.localPosition.x : target.localPosition.y;
                 float end = tween.relative ? start + endValue : endValue;
                 return position =>
                 {
                     Vector3 now = target.localPosition;
-                    target.localPosition = new Vector3(now.x, DOTween.Lerp(start, end, position), now.z);
+                    float value = DOTween.Lerp(start, end, position);
+                    target.localPosition = axis == 0 ? new Vector3(value, now.y, now.z) : new Vector3(now.x, value, now.z);
                 };
             });
         }
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return Turn(target, duration, mode, false, () => endValue);
+            return Turn(target, duration, mode, false, endValue);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return Turn(target, duration, mode, true, () => endValue);
+            return Turn(target, duration, mode, true, endValue);
         }
 
         /// <summary>Turns the shortest way to the given rotation.</summary>
         public static Tweener DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
-            return Turn(target, duration, RotateMode.Fast, false, () => endValue.eulerAngles);
+            return TurnTo(target, duration, () => endValue);
         }
 
         /// <summary>Turns the shortest way until the transform faces the point (the rotation Transform.LookAt gives at the start).</summary>
         public static Tweener DOLookAt(this Transform target, Vector3 towards, float duration)
         {
-            return Turn(target, duration, RotateMode.Fast, false, () =>
+            return TurnTo(target, duration, () =>
             {
                 Quaternion rotation = target.rotation;
                 target.LookAt(towards);
-                Vector3 facing = target.rotation.eulerAngles;
+                Quaternion facing = target.rotation;
                 target.rotation = rotation;
                 return facing;
             });
         }
 
-        /// <summary>
-        /// Tweens the euler angles from the current ones to the end (read when the tween starts): Fast goes the shortest
-        /// way on each axis, FastBeyond360 the raw difference (360 is one whole turn). The last frame writes the end exactly.
-        /// </summary>
-        static Tweener Turn(Transform target, float duration, RotateMode mode, bool local, System.Func<Vector3> endAngles)
+        /// <summary>Blends the rotation toward the end, the shorter way (normalized); the last frame writes the end exactly.</summary>
+        static Tweener TurnTo(Transform target, float duration, System.Func<Quaternion> endRotation)
+        {
+            return new Tweener(target, duration, tween =>
+            {
+                Quaternion start = target.rotation;
+                Quaternion end = endRotation();
+                float sign = start.x * end.x + start.y * end.y + start.z * end.z + start.w * end.w < 0f ? -1f : 1f;
+                return position =>
+                {
+                    float x = DOTween.Lerp(start.x, end.x * sign, position), y = DOTween.Lerp(start.y, end.y * sign, position);
+                    float z = DOTween.Lerp(start.z, end.z * sign, position), w = DOTween.Lerp(start.w, end.w * sign, position);
+                    float length = System.MathF.Sqrt(x * x + y * y + z * z + w * w);
+                    target.rotation = position == 1f ? end : new Quaternion(x / length, y / length, z / length, w / length);
+                };
+            });
+        }
+
+        /// <summary>Tweens the euler angles: Fast the shortest way per axis, FastBeyond360 the raw difference (360 = one turn).</summary>
+        static Tweener Turn(Transform target, float duration, RotateMode mode, bool local, Vector3 endAngles)
         {
             return new Tweener(target, duration, tween =>
             {
                 Vector3 start = (local ? target.localRotation : target.rotation).eulerAngles;
-                Vector3 end = End(tween, start, endAngles());
+                Vector3 end = End(tween, start, endAngles);
                 Vector3 change = end - start;
                 if (mode == RotateMode.Fast) change = new Vector3(Shortest(change.x), Shortest(change.y), Shortest(change.z));
                 return position =>
@@ -132,10 +140,7 @@ namespace DG.Tweening
             return turn < -180f ? turn + 360f : turn;
         }
 
-        /// <summary>
-        /// The scale swings toward start + punch and back, vibrato half-swings in all, shrinking to nothing;
-        /// elasticity (0..1) is how far a swing goes past the start. Ends exactly at the start.
-        /// </summary>
+        /// <summary>The scale swings to start + punch and back, vibrato half-swings shrinking to nothing (elasticity: how far past the start).</summary>
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato, float elasticity)
         {
             Tweener punchTween = new Tweener(target, duration, tween =>
@@ -143,56 +148,35 @@ namespace DG.Tweening
                 Vector3 start = target.localScale;
                 return position =>
                 {
-                    if (position >= 1f || position <= 0f)
-                    {
-                        target.localScale = start;
-                        return;
-                    }
-                    float swing = System.MathF.Sin(System.MathF.PI * vibrato * position);
-                    if (swing < 0f) swing *= elasticity;
-                    target.localScale = start + punch * (swing * (1f - position));
+                    float swing = position > 0f && position < 1f ? System.MathF.Sin(System.MathF.PI * vibrato * position) * (1f - position) : 0f;
+                    target.localScale = start + punch * (swing < 0f ? swing * elasticity : swing);
                 };
             });
             return punchTween.SetEase(Ease.Linear);
         }
 
-        /// <summary>
-        /// Shakes the camera's position by random offsets of up to strength, vibrato new offsets over the duration,
-        /// fading out when fadeOut is set. Ends exactly at the start. randomness is accepted; the offsets are fully random here.
-        /// </summary>
+        /// <summary>Moves the camera by random offsets of up to strength, vibrato new ones in all, fading out if asked; ends at the start.</summary>
         public static Tweener DOShakePosition(this Camera target, float duration, float strength, int vibrato, float randomness, bool fadeOut)
         {
             Transform transform = target.transform;
             Tweener shakeTween = new Tweener(target, duration, tween =>
             {
-                Vector3 start = transform.position;
+                Vector3 start = transform.position, offset = new Vector3(0f, 0f, 0f);
                 int shake = -1;
-                Vector3 offset = new Vector3(0f, 0f, 0f);
                 return position =>
                 {
-                    if (position >= 1f || position <= 0f)
-                    {
-                        transform.position = start;
-                        return;
-                    }
-                    int now = (int)(position * System.Math.Max(vibrato, 1));
-                    if (now != shake)
+                    int now = (int)(position * vibrato);
+                    if (position > 0f && position < 1f && now != shake)
                     {
                         shake = now;
-                        float size = strength * (fadeOut ? 1f - position : 1f) * (float)random.NextDouble();
-                        Vector3 direction = new Vector3(Next(), Next(), Next());
-                        float length = direction.magnitude;
-                        offset = length > 0f ? direction * (size / length) : direction;
+                        offset = new Vector3(Next(), Next(), Next()) * (strength * (fadeOut ? 1f - position : 1f) / 1.7320508f);
                     }
-                    transform.position = start + offset;
+                    transform.position = position > 0f && position < 1f ? start + offset : start;
                 };
             });
             return shakeTween.SetEase(Ease.Linear);
         }
 
-        static float Next()
-        {
-            return (float)(random.NextDouble() * 2.0 - 1.0);
-        }
+        static float Next() => (float)(random.NextDouble() * 2.0 - 1.0);
     }
 }

@@ -23,10 +23,10 @@ namespace DG.Tweening
         int completedLoops;
         bool started;
 
-        /// <summary>Reads the start value (the first frame the tween runs).</summary>
+        /// <summary>Reads the start value, on the first frame the tween runs.</summary>
         internal abstract void Begin();
 
-        /// <summary>Writes the value at this eased position (0 = start, 1 = end; back eases go beyond).</summary>
+        /// <summary>Writes the value at an eased position (0 start, 1 end).</summary>
         internal abstract void Apply(float position);
 
         /// <summary>Advances the tween by dt seconds; false once it has completed or its target is gone.</summary>
@@ -67,13 +67,13 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>A tween of one value; the shortcut that made it says how the value is read and written.</summary>
+    /// <summary>A tween of one value, read and written as the shortcut that made it says.</summary>
     public sealed class Tweener : Tween
     {
         readonly System.Func<Tweener, System.Action<float>> starter;
         System.Action<float> writer;
 
-        /// <summary>starter reads the start value when the tween starts and returns the writer for an eased position.</summary>
+        /// <summary>starter reads the start value and returns the writer; the tween runs from the next Tick.</summary>
         internal Tweener(UnityEngine.Object target, float duration, System.Func<Tweener, System.Action<float>> starter)
         {
             this.target = target;
@@ -82,9 +82,9 @@ namespace DG.Tweening
             DOTween.Add(this);
         }
 
-        internal override void Begin() { writer = starter(this); }
+        internal override void Begin() => writer = starter(this);
 
-        internal override void Apply(float position) { writer(position); }
+        internal override void Apply(float position) => writer(position);
     }
 
     public static class TweenSettingsExtensions
