@@ -114,11 +114,9 @@ public class CameraManager : MonoBehaviour
             //次のPoint
             if (hit.collider.tag == "Point")
             {
-                // The destination is recorded even when MoveOn is false, so the distance checks
-                // use the tile the player is heading to.
-                MasterData.PlayerMovePos = hit.transform.localPosition;//移動後の位置
                 if (MoveOn)
                 {
+                    MasterData.PlayerMovePos = hit.transform.localPosition;//移動後の位置
                     MoveOn = false;
                     _SoundBgm.AudioFootPlay();
                     MainCamera.transform.DOMove(hit.transform.localPosition, 0.3f).SetEase(Ease.Linear).OnComplete(() => Moving());
@@ -218,9 +216,9 @@ public class CameraManager : MonoBehaviour
             //次のPoint
             if (hit.collider.tag == "Point")
             {
-                MasterData.PlayerMovePos = hit.transform.localPosition;//移動後の位置
                 if (MoveOn)
                 {
+                    MasterData.PlayerMovePos = hit.transform.localPosition;//移動後の位置
                     MoveOn = false;
                     _SoundBgm.AudioFootPlay();
                     MainCamera.transform.DOMove(hit.transform.localPosition, 0.3f).SetEase(Ease.Linear).OnComplete(() => Moving());

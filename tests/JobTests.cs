@@ -195,7 +195,8 @@ public class JobTests : Game
         Play(26, intro: 12f);
         Assert.DoesNotContain("TextFeildText", Keys("Up Up Right Up Left Up Left Up Up") + Look());
         Assert.Equal(0.5f, Volumes()[0]);
-        Assert.Contains("TextFeildText: 気配を感じる…", Keys("Left Up") + Look());
+        // Down pressed while the step still runs neither moves the player nor the spot the hazard check measures from.
+        Assert.Contains("TextFeildText: 気配を感じる…", Keys("Left") + Do("key Up", "key Down", "wait 0.4", "look"));
         Assert.Equal(0.1f, Volumes()[0]);
         Assert.Contains("TextFeildText: !!!", Keys("Right Up Up Up Left Up Right Up Right") + Look());
         Assert.Equal(0f, Volumes()[0]);
