@@ -38,6 +38,8 @@ public class SoundScript : MonoBehaviour {
         if (!MasterData.Sound) {
 
             AudioOff();
+            SoundOnImage.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
+            SoundOffImage.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 
         }
     }

@@ -267,8 +267,13 @@ public class JobTests : Game
         Assert.Equal(new[] { 0f, 0f, 0f }, Volumes());
         Do("click SettingButton", "wait 0.6", "click SoundOnButton");
         Assert.Equal(new[] { 0.5f, 0.2f, 0.3f }, Volumes());
-        Do("click SoundOffButton");
+        Do("click SoundOffButton", "click SettingCloseButton", "wait 0.5");
         Assert.Equal(new[] { 0f, 0f, 0f }, Volumes());
+        Keys(Level1Exit);
+        Do("wait 14", "click ClearMenuButton", "wait 1");
+        Assert.Equal(new[] { 0f, 0f, 0f }, Volumes());
+        Assert.Equal(0f, GameObject.Find("SoundOnImage").GetComponent<Image>().color.a);
+        Assert.Equal(1f, GameObject.Find("SoundOffImage").GetComponent<Image>().color.a);
     }
 
     [Fact]
