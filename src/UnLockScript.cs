@@ -50,6 +50,7 @@ public class UnLockScript : MonoBehaviour {
 	/// </summary>
 	public void UnLockButtonClick()
 	{
+		GetComponent<Button>().interactable = false;
 		StartCoroutine(UnLock());
 		MasterData.StageLevel++;
 		PlayerPrefs.SetInt("MazeStageLevel", MasterData.StageLevel);

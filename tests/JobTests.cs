@@ -41,7 +41,8 @@ public class JobTests : Game
         string select = Do("click StartButton", "wait 2", "look");
         Assert.Contains("UnLockButton2", select);
         Assert.DoesNotContain("Stage11Button", select);
-        string unlocked = Do("click UnLockButton2", "wait 2.5", "look");
+        Assert.Contains("can't click UnLockButton2: it is not interactable", Do("click UnLockButton2", "click UnLockButton2"));
+        string unlocked = Do("wait 2.5", "look");
         Assert.Contains("Stage10Button, Stage11Button, Stage12Button, Stage13Button, Stage14Button, Stage15Button, Stage16Button, Stage17Button, Stage18Button, Stage19Button, Stage20Button,", unlocked);
         Assert.DoesNotContain("UnLockButton", unlocked);
         Assert.Equal(2, PlayerPrefs.GetInt("MazeStageLevel", 0));
