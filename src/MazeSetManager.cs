@@ -529,8 +529,7 @@ public class MazeSetManager : MonoBehaviour
                 }
                 if (Waidth[j, i] == 10)
                 {
-                    // Unlike the other Waidth walls, this one is placed at a height of -1.5.
-                    GameObject gameObjects =Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)j - 0.5f, (float)-1.5, (float)i), Quaternion.Euler(0, 90, 0), transform) as GameObject;
+                    GameObject gameObjects =Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)j - 0.5f, (float)11.5, (float)i), Quaternion.Euler(0, 90, 0), transform) as GameObject;
                     gameObjects.GetComponent<BoxCollider>().enabled = false;
                 }
 
