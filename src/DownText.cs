@@ -34,6 +34,7 @@ public class DownText : MonoBehaviour
           
             yield return null;
         }
+        GetComponent<Text>().color = new Color(red, green, blue, 1);
     }
     
 }

@@ -28,13 +28,13 @@ public class StartFadeText : MonoBehaviour
     /// </summary>
     IEnumerator FadeIn()
     {
-        // The last frame sets the alpha just below 1, so it never reaches exactly 1.
         while (alfa < 1)
         {
             GetComponent<TextMeshProUGUI>().color = new Color(red, green, blue, alfa);
             alfa += 1 * Time.unscaledDeltaTime;
             yield return null;
         }
+        GetComponent<TextMeshProUGUI>().color = new Color(red, green, blue, 1);
     }
 
 }

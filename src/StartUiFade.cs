@@ -29,6 +29,7 @@ public class StartUiFade : MonoBehaviour
             alfa += 1 * Time.unscaledDeltaTime;
             yield return null;
         }
+        GetComponent<UnityEngine.UI.Image>().color = new Color(red, green, blue, 1);
     }
 
 }
