@@ -27,8 +27,8 @@ public class DoorOpen : MonoBehaviour
     }
 
     /// <summary>
-    /// Only exact parent yaws of 0, 90, 180 and 270 get a push; any other angle leaves the door
-    /// falling under gravity alone.
+    /// Only parent yaws of 0, 90, 180 and 270 (to the nearest degree) get a push; any other angle
+    /// leaves the door falling under gravity alone.
     /// </summary>
     void DoorAttack()
     {
@@ -39,6 +39,7 @@ public class DoorOpen : MonoBehaviour
         GameObject parents = gameObject.transform.parent.gameObject;
 
         Vector3 DoorRot = parents.transform.localRotation.eulerAngles;
+        DoorRot.y = Mathf.Round(DoorRot.y);
 
         if(DoorRot.y == 0)
         {

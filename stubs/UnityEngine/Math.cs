@@ -146,6 +146,7 @@ namespace UnityEngine
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
+        public static float Round(float f) => MathF.Round(f);
     }
 
     public static class Random
