@@ -15,10 +15,10 @@ public class ResumeTime : MonoBehaviour
         ReWardButton = GameObject.Find("ReWardButton");
         _Button = ReWardButton.GetComponent<Button>();
 
-        // First run stores the current time and leaves the button enabled.
+        // First run stores a time an hour back, so the button stays enabled until a claim.
         if (!PlayerPrefs.HasKey("MazeLastTime"))
         {
-            SetTime();
+            PlayerPrefs.SetString("MazeLastTime", System.DateTime.Now.AddHours(-1).ToBinary().ToString());
         }
         else
         {
