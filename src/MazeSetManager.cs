@@ -402,10 +402,6 @@ public class MazeSetManager : MonoBehaviour
                 break;
         }
         
-        // This local shadows the inherited transform property. New pieces become its children, so
-        // FloorDestroy can find the floor cubes among them.
-        Transform transform = this.transform;
-
         // The int overload of Random.Range excludes the upper bound, so this picks 1 or 2 with
         // equal odds.
         switch(Random.Range(1,3))
@@ -419,12 +415,13 @@ public class MazeSetManager : MonoBehaviour
         }
 
         //天面
+        // The floor cubes are parented to this object, so FloorDestroy can find them.
         for (int h = -5; h < MasterData.MazeSize+5; h++)
         {
             for (int w = -5; w < MasterData.MazeSize+5; w++)
             {
-                Instantiate(Point, new Vector3((float)w, (float)0.5, (float)h), Quaternion.Euler(0, 0, 0), transform);
-                Instantiate(Resources.Load("Prefab/BaseCube"), new Vector3((float)w, (float)-0.125, (float)h), Quaternion.Euler(0, 0, 0), transform);
+                Instantiate(Point, new Vector3(w, 0.5f, h), Quaternion.Euler(0, 0, 0), transform);
+                Instantiate(Resources.Load("Prefab/BaseCube"), new Vector3(w, -0.125f, h), Quaternion.Euler(0, 0, 0), transform);
             }
         }
     }
@@ -435,7 +432,6 @@ public class MazeSetManager : MonoBehaviour
     void Normal()
     {
         //ここから生成
-        Transform transform = this.transform;
         // The loop runs to MazeSize inclusive because a row of n cells has n+1 wall lines. A
         // 3-cell maze therefore reads rows 0 through 3.
         for (int j = 0; j < MasterData.MazeSize + 1; j++)
@@ -446,14 +442,14 @@ public class MazeSetManager : MonoBehaviour
                 {
                     // A Depth wall sits halfway between cells j-1 and j, at z = j - 0.5, facing
                     // along x.
-                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)i, (float)11.5, (float)j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
+                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3(i, 11.5f, j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
 
                 }
                 // Codes 2, 8 and 9 all get an end wall. Only 2 adds a door and only 8 adds a fake
                 // door with a trap, so 9 is an end wall alone.
                 if (Depth[j, i] == 2 || Depth[j, i] == 8 || Depth[j, i] == 9)
                 {
-                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3((float)i, (float)11.5, (float)j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
+                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3(i, 11.5f, j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
                 }
                 if (Depth[j, i] == 2)
                 {
@@ -461,35 +457,35 @@ public class MazeSetManager : MonoBehaviour
                     // the wall line: 0.48 instead of 0.52, and a turn of 270 instead of 90.
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)i, (float)20.5, (float)j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(i, 20.5f, j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)i, (float)20.5, (float)j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(i, 20.5f, j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
                     }
                 }
                 if (Depth[j, i] == 8)
                 {
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)i, (float)-1, (float)j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(i, -1, j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
                         // The trap cube goes in the cell on the inner side of the fake door, which
                         // is cell j here and j-1 on row 0. It is not parented, so FloorDestroy
                         // leaves it in place.
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)i, (float)-0.13, (float)j), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(i, -0.13f, j), Quaternion.Euler(0, 90, 0));
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)i, (float)-1, (float)j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)i, (float)-0.13, (float)j-1), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(i, -1, j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(i, -0.13f, j-1), Quaternion.Euler(0, 90, 0));
                     }
                 }
                 // Code 10 places a wall with its collider turned off, so it shows but does not
                 // block movement.
                 if (Depth[j, i] == 10)
                 {
-                    GameObject gameObjects = Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)i, (float)11.5, (float)j - 0.5f), Quaternion.Euler(0, 0, 0), transform) as GameObject;
-                    gameObjects.GetComponent<BoxCollider>().enabled = false;
+                    GameObject Wall = Instantiate(Resources.Load("Prefab/Wall"), new Vector3(i, 11.5f, j - 0.5f), Quaternion.Euler(0, 0, 0), transform) as GameObject;
+                    Wall.GetComponent<BoxCollider>().enabled = false;
                 }
 
                 //こっちが横に伸びる壁
@@ -497,79 +493,79 @@ public class MazeSetManager : MonoBehaviour
                 {
                     // Waidth swaps the axes: row j gives the x line at j - 0.5, and column i gives
                     // z. The same row 0 rules apply.
-                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)j - 0.5f, (float)11.5, (float)i), Quaternion.Euler(0, 90, 0), transform);
+                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3(j - 0.5f, 11.5f, i), Quaternion.Euler(0, 90, 0), transform);
                 }
                 if (Waidth[j, i] == 2 || Waidth[j, i] == 8 || Waidth[j, i] == 9)
                 {
-                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3((float)j - 0.5f, (float)11.5, (float)i), Quaternion.Euler(0, 90, 0), transform);
+                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3(j - 0.5f, 11.5f, i), Quaternion.Euler(0, 90, 0), transform);
                 }
                 if (Waidth[j, i] == 2)
                 {
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)j - 0.52f, (float)20.5, (float)i), Quaternion.Euler(0, 180, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(j - 0.52f, 20.5f, i), Quaternion.Euler(0, 180, 0), transform);
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)j - 0.48f, (float)20.5, (float)i), Quaternion.Euler(0, 0, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(j - 0.48f, 20.5f, i), Quaternion.Euler(0, 0, 0), transform);
                     }
                 }
                 if (Waidth[j, i] == 8)
                 {
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)j - 0.52f, (float)-1, (float)i), Quaternion.Euler(0, 180, 0), transform);
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)j, (float)-0.13, (float)i), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(j - 0.52f, -1, i), Quaternion.Euler(0, 180, 0), transform);
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(j, -0.13f, i), Quaternion.Euler(0, 90, 0));
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)j - 0.48f, (float)-1, (float)i), Quaternion.Euler(0, 0, 0), transform);
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)j-1, (float)-0.13, (float)i), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(j - 0.48f, -1, i), Quaternion.Euler(0, 0, 0), transform);
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(j-1, -0.13f, i), Quaternion.Euler(0, 90, 0));
                     }
                 }
                 if (Waidth[j, i] == 10)
                 {
-                    GameObject gameObjects =Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)j - 0.5f, (float)11.5, (float)i), Quaternion.Euler(0, 90, 0), transform) as GameObject;
-                    gameObjects.GetComponent<BoxCollider>().enabled = false;
+                    GameObject Wall = Instantiate(Resources.Load("Prefab/Wall"), new Vector3(j - 0.5f, 11.5f, i), Quaternion.Euler(0, 90, 0), transform) as GameObject;
+                    Wall.GetComponent<BoxCollider>().enabled = false;
                 }
 
                 //ここで迷路のイベント設定
                 if (Event[j, i] == 3)
                 {
-                    Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)i, (float)-0.13, (float)j), Quaternion.Euler(0, 90, 0));
+                    Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(i, -0.13f, j), Quaternion.Euler(0, 90, 0));
                 }
 
                 if (Event[j, i] == 4)
                 {
-                    Instantiate(Resources.Load("Prefab/Key_gold"), new Vector3((float)i, (float)0.45, (float)j), Quaternion.Euler(0, 0, 0));
+                    Instantiate(Resources.Load("Prefab/Key_gold"), new Vector3(i, 0.45f, j), Quaternion.Euler(0, 0, 0));
                 }
 
                 if (Event[j, i] == 5)
                 {
-                    FastCamera.transform.position = new Vector3((float)i, (float)0.3, (float)j);
+                    FastCamera.transform.position = new Vector3(i, 0.3f, j);
                 }
 
                 // The start cell places the player and turns on gravity. If a grid has no 6, the
                 // camera keeps its scene position and gravity stays off.
                 if (Event[j, i] == 6)
                 {
-                    MainCamera.transform.position = new Vector3((float)i, (float)1, (float)j);
+                    MainCamera.transform.position = new Vector3(i, 1, j);
                     MainCamera.transform.rotation = Quaternion.Euler(0, MainCameraRotate, 0);
                     Compasse.transform.rotation= Quaternion.Euler(0, 0,MainCameraRotate);
                     MainCamera.GetComponent<Rigidbody>().useGravity = true;
-                    MasterData.PlayerMovePos = new Vector3((float)i, (float)1, (float)j);
+                    MasterData.PlayerMovePos = new Vector3(i, 1, j);
                 }
                 if (Event[j, i] == 7)
                 {
                     // Every code 7 cell spawns an enemy, but EnemyMovePos only keeps the last one
                     // visited in the scan.
-                    Instantiate(Resources.Load("Prefab/Banshee"), new Vector3((float)i, (float)0.5, (float)j), Quaternion.Euler(0, 0, 0));
+                    Instantiate(Resources.Load("Prefab/Banshee"), new Vector3(i, 0.5f, j), Quaternion.Euler(0, 0, 0));
                     MasterData.Enemy = true;
-                    MasterData.EnemyMovePos = new Vector3((float)i, (float)0.5, (float)j);
+                    MasterData.EnemyMovePos = new Vector3(i, 0.5f, j);
                 }
                 if(Event[j,i] == 11)
                 {
-                    Instantiate(Resources.Load("Prefab/Letter"), new Vector3((float)i, (float)0.45, (float)j), Quaternion.Euler(0, 0, 0));
+                    Instantiate(Resources.Load("Prefab/Letter"), new Vector3(i, 0.45f, j), Quaternion.Euler(0, 0, 0));
                 }
             }
         }
@@ -582,125 +578,124 @@ public class MazeSetManager : MonoBehaviour
     void Reverse()
     {
         //ここから生成
-        Transform transform = this.transform;
         for (int j = 0; j < MasterData.MazeSize + 1; j++)
         {
             for (int i = 0; i < MasterData.MazeSize; i++)
             {
                 if (Depth[j, i] == 1)
                 {
-                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)i, (float)-3.5, (float)j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
+                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3(i, -3.5f, j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
 
                 }
                 if (Depth[j, i] == 2 || Depth[j, i] == 8 || Depth[j, i] == 9)
                 {
-                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3((float)i, (float)-3.5, (float)j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
+                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3(i, -3.5f, j - 0.5f), Quaternion.Euler(0, 0, 0), transform);
                 }
                 if (Depth[j, i] == 2)
                 {
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)i, (float)20.5, (float)j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(i, 20.5f, j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)i, (float)20.5, (float)j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(i, 20.5f, j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
                     }
                 }
                 if (Depth[j, i] == 8)
                 {
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)i, (float)-1, (float)j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)i, (float)-0.13, (float)j), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(i, -1, j - 0.52f), Quaternion.Euler(0, 90, 0), transform);
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(i, -0.13f, j), Quaternion.Euler(0, 90, 0));
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)i, (float)-1, (float)j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)i, (float)-0.13, (float)j - 1), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(i, -1, j - 0.48f), Quaternion.Euler(0, 270, 0), transform);
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(i, -0.13f, j - 1), Quaternion.Euler(0, 90, 0));
                     }
                 }
                 if (Depth[j, i] == 10)
                 {
-                    GameObject gameObjects = Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)i, (float)-3.5, (float)j - 0.5f), Quaternion.Euler(0, 0, 0), transform) as GameObject;
-                    gameObjects.GetComponent<BoxCollider>().enabled = false;
+                    GameObject Wall = Instantiate(Resources.Load("Prefab/Wall"), new Vector3(i, -3.5f, j - 0.5f), Quaternion.Euler(0, 0, 0), transform) as GameObject;
+                    Wall.GetComponent<BoxCollider>().enabled = false;
                 }
 
 
                 //こっちが横に伸びる壁
                 if (Waidth[j, i] == 1)
                 {
-                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)j - 0.5f, (float)-3.5, (float)i), Quaternion.Euler(0, 90, 0), transform);
+                    Instantiate(Resources.Load("Prefab/Wall"), new Vector3(j - 0.5f, -3.5f, i), Quaternion.Euler(0, 90, 0), transform);
                 }
                 if (Waidth[j, i] == 2 || Waidth[j, i] == 8 || Waidth[j, i] == 9)
                 {
-                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3((float)j - 0.5f, (float)-3.5, (float)i), Quaternion.Euler(0, 90, 0), transform);
+                    Instantiate(Resources.Load("Prefab/EndWall"), new Vector3(j - 0.5f, -3.5f, i), Quaternion.Euler(0, 90, 0), transform);
                 }
                 if (Waidth[j, i] == 2)
                 {
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)j - 0.52f, (float)20.5, (float)i), Quaternion.Euler(0, 180, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(j - 0.52f, 20.5f, i), Quaternion.Euler(0, 180, 0), transform);
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3((float)j - 0.48f, (float)20.5, (float)i), Quaternion.Euler(0, 0, 0), transform);
+                        Instantiate(Resources.Load("Prefab/door_02"), new Vector3(j - 0.48f, 20.5f, i), Quaternion.Euler(0, 0, 0), transform);
                     }
                 }
                 if (Waidth[j, i] == 8)
                 {
                     if (j != 0)
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)j - 0.52f, (float)-1, (float)i), Quaternion.Euler(0, 180, 0), transform);
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)j, (float)-0.13, (float)i), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(j - 0.52f, -1, i), Quaternion.Euler(0, 180, 0), transform);
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(j, -0.13f, i), Quaternion.Euler(0, 90, 0));
                     }
                     else
                     {
-                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3((float)j - 0.48f, (float)-1, (float)i), Quaternion.Euler(0, 0, 0), transform);
-                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)j - 1, (float)-0.13, (float)i), Quaternion.Euler(0, 90, 0));
+                        Instantiate(Resources.Load("Prefab/door_Fake"), new Vector3(j - 0.48f, -1, i), Quaternion.Euler(0, 0, 0), transform);
+                        Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(j - 1, -0.13f, i), Quaternion.Euler(0, 90, 0));
                     }
                 }
                 if (Waidth[j, i] == 10)
                 {
-                    GameObject gameObjects = Instantiate(Resources.Load("Prefab/Wall"), new Vector3((float)j - 0.5f, (float)-3.5, (float)i), Quaternion.Euler(0, 90, 0), transform) as GameObject;
-                    gameObjects.GetComponent<BoxCollider>().enabled = false;
+                    GameObject Wall = Instantiate(Resources.Load("Prefab/Wall"), new Vector3(j - 0.5f, -3.5f, i), Quaternion.Euler(0, 90, 0), transform) as GameObject;
+                    Wall.GetComponent<BoxCollider>().enabled = false;
                 }
 
                 //ここで迷路のイベント設定
                 if (Event[j, i] == 3)
                 {
-                    Instantiate(Resources.Load("Prefab/DownCube"), new Vector3((float)i, (float)-0.13, (float)j), Quaternion.Euler(0, 90, 0));
+                    Instantiate(Resources.Load("Prefab/DownCube"), new Vector3(i, -0.13f, j), Quaternion.Euler(0, 90, 0));
                 }
 
                 if (Event[j, i] == 4)
                 {
-                    Instantiate(Resources.Load("Prefab/Key_gold"), new Vector3((float)i, (float)0.45, (float)j), Quaternion.Euler(0, 0, 0));
+                    Instantiate(Resources.Load("Prefab/Key_gold"), new Vector3(i, 0.45f, j), Quaternion.Euler(0, 0, 0));
                 }
 
                 if (Event[j, i] == 5)
                 {
-                    FastCamera.transform.position = new Vector3((float)i, (float)0.3, (float)j);
+                    FastCamera.transform.position = new Vector3(i, 0.3f, j);
                 }
 
                 if (Event[j, i] == 6)
                 {
-                    MainCamera.transform.position = new Vector3((float)i, (float)1, (float)j);
+                    MainCamera.transform.position = new Vector3(i, 1, j);
                     MainCamera.transform.rotation = Quaternion.Euler(0, MainCameraRotate, 0);
                     Compasse.transform.rotation = Quaternion.Euler(0, 0, MainCameraRotate);
                     MainCamera.GetComponent<Rigidbody>().useGravity = true;
-                    MasterData.PlayerMovePos = new Vector3((float)i, (float)1, (float)j);
+                    MasterData.PlayerMovePos = new Vector3(i, 1, j);
                 }
 
                 if (Event[j, i] == 7)
                 {
-                    Instantiate(Resources.Load("Prefab/Banshee"), new Vector3((float)i, (float)0.5, (float)j), Quaternion.Euler(0, 0, 0));
+                    Instantiate(Resources.Load("Prefab/Banshee"), new Vector3(i, 0.5f, j), Quaternion.Euler(0, 0, 0));
                     MasterData.Enemy = true;
-                    MasterData.EnemyMovePos = new Vector3((float)i, (float)0.5, (float)j);
+                    MasterData.EnemyMovePos = new Vector3(i, 0.5f, j);
                 }
 
                 if (Event[j, i] == 11)
                 {
-                    Instantiate(Resources.Load("Prefab/Letter"), new Vector3((float)i, (float)0.45, (float)j), Quaternion.Euler(0, 0, 0));
+                    Instantiate(Resources.Load("Prefab/Letter"), new Vector3(i, 0.45f, j), Quaternion.Euler(0, 0, 0));
                 }
             }
         }
