@@ -238,9 +238,9 @@ public class GameManagar : MonoBehaviour
             MasterData.FootLevel1 = MasterData.FootMax + 18;
         }
         //スタート画面の文字を変える　下の項目
-        FootMax3Text.text = MasterData.FootLevel3 + "歩以内に脱出".ToString();
-        FootMax2Text.text = MasterData.FootLevel2 + "歩以内に脱出".ToString();
-        FootMax1Text.text = MasterData.FootLevel1 + "歩以内に脱出".ToString();
+        FootMax3Text.text = MasterData.FootLevel3 + "歩以内に脱出";
+        FootMax2Text.text = MasterData.FootLevel2 + "歩以内に脱出";
+        FootMax1Text.text = MasterData.FootLevel1 + "歩以内に脱出";
 
 
         //ヒントボタンに色を塗る
@@ -293,17 +293,17 @@ public class GameManagar : MonoBehaviour
             {
                 case 1:
                     // One star allows 1.5 times the par, so FootMax 20 gives a limit of 30.
-                    MissionContentsText.text = "<color=red>" + MasterData.FootMax * 1.5f + "歩以内</color>に脱出しろ!".ToString();
+                    MissionContentsText.text = "<color=red>" + MasterData.FootMax * 1.5f + "歩以内</color>に脱出しろ!";
                     FootMaxText.text = (MasterData.FootMax * 1.5f).ToString();
                     ClearFootMaxText.text = (MasterData.FootMax * 1.5f).ToString();
                     break;
                 case 2:
-                    MissionContentsText.text = "<color=red>" + MasterData.FootMax * 1f + "歩</color>で脱出しろ!".ToString();
+                    MissionContentsText.text = "<color=red>" + MasterData.FootMax * 1f + "歩</color>で脱出しろ!";
                     FootMaxText.text = (MasterData.FootMax * 1f).ToString();
                     ClearFootMaxText.text = (MasterData.FootMax * 1f).ToString();
                     break;
                 case 3:
-                    MissionContentsText.text = "<color=red>" + MasterData.FootMax * 1f + "歩</color>で脱出しろ!".ToString();
+                    MissionContentsText.text = "<color=red>" + MasterData.FootMax * 1f + "歩</color>で脱出しろ!";
                     ClearedText.color = new Color(1f, 0.19607843f, 0.19607843f, 1f);
                     FootMaxText.text = (MasterData.FootMax * 1f).ToString();
                     ClearFootMaxText.text = (MasterData.FootMax * 1f).ToString();

@@ -110,10 +110,9 @@ public class StageSelect : MonoBehaviour
         }
         StageLevelText.text = MasterData.Level.ToString();
 
-        // Only the string literal is converted. The int is joined to it by string concatenation.
-        Star3Text.text = MasterData.FootLevel3 + "歩以内に脱出".ToString();
-        Star2Text.text = MasterData.FootLevel2 + "歩以内に脱出".ToString();
-        Star1Text.text = MasterData.FootLevel1 + "歩以内に脱出".ToString();
+        Star3Text.text = MasterData.FootLevel3 + "歩以内に脱出";
+        Star2Text.text = MasterData.FootLevel2 + "歩以内に脱出";
+        Star1Text.text = MasterData.FootLevel1 + "歩以内に脱出";
 
         if (StarLevel>=3)
         {
