@@ -10,8 +10,8 @@ public class PlayerGetCollsion : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject gameObject = GameObject.Find("SoundManager");
-        _SoundBgm = gameObject.GetComponent<SoundBgm>();
+        GameObject SoundManager = GameObject.Find("SoundManager");
+        _SoundBgm = SoundManager.GetComponent<SoundBgm>();
     }
 
     private void OnTriggerEnter(Collider Col)
