@@ -31,8 +31,7 @@ public class SoundScript : MonoBehaviour {
 
 
 
-        GameObject soundManagerObject = GameObject.Find("SoundManager");
-        _SoundBgm = soundManagerObject.GetComponent<SoundBgm>();
+        _SoundBgm = _Sound.GetComponent<SoundBgm>();
 
         //設定で音を切ったままの状態にしている場合音を切る処理
         if (!MasterData.Sound) {
