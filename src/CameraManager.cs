@@ -25,7 +25,7 @@ public class CameraManager : MonoBehaviour
     private SoundBgm _SoundBgm;
 
     //TextFeild
-    private TextFeild _TextFild;
+    private TextFeild _TextFeild;
 
     public int RotateY;
 
@@ -39,9 +39,9 @@ public class CameraManager : MonoBehaviour
 
     public bool DethFlg; //Enemyに接触したら
 
-    private bool flg = true;
-    private bool flg2 = true;
-    private bool flg3 = true;
+    private bool FallFlg = true;
+    private bool KeyFlg = true;
+    private bool LetterFlg = true;
 
     public bool DangerFlg;
 
@@ -56,8 +56,8 @@ public class CameraManager : MonoBehaviour
         ClearPanel = GameObject.Find("ClearPanel");
         DeadPanel = GameObject.Find("DeadPanel");
 
-        GameObject _textFild = GameObject.Find("TextFeild");
-        _TextFild = _textFild.GetComponent<TextFeild>();
+        GameObject TextFeildObject = GameObject.Find("TextFeild");
+        _TextFeild = TextFeildObject.GetComponent<TextFeild>();
 
         GameObject _SoundManager = GameObject.Find("SoundManager");
         _SoundBgm = _SoundManager.GetComponent<SoundBgm>();
@@ -140,14 +140,14 @@ public class CameraManager : MonoBehaviour
                         Invoke("DoorOpen", 1.0f);//1秒後に処理
                         _SoundBgm.BgmFead();
                         _SoundBgm.DoorOpen();
-                        _TextFild.WindowDown();
+                        _TextFeild.WindowDown();
                     }
                     
                 }
                 else
                 {
                     //Text
-                    _TextFild.DoorCloseText();
+                    _TextFeild.DoorCloseText();
                     _SoundBgm.DoorClose();
                 }
 
@@ -172,7 +172,7 @@ public class CameraManager : MonoBehaviour
                 else
                 {
                     //Text
-                    _TextFild.DoorCloseText();
+                    _TextFeild.DoorCloseText();
                     _SoundBgm.DoorClose();
                 }
 
@@ -181,7 +181,7 @@ public class CameraManager : MonoBehaviour
             //壁に接触した場合
             if(hit.collider.tag == "Wall" || hit.collider.tag == "EndWall")
             {
-                _TextFild.WallHitText();
+                _TextFeild.WallHitText();
             }
 
             //Enemy
@@ -275,32 +275,32 @@ public class CameraManager : MonoBehaviour
     {
         // Each flag makes its block run only once. A camera below y = 0 triggers the fall death a
         // single time.
-        if(MainCamera.transform.position.y <0 && flg)
+        if(MainCamera.transform.position.y <0 && FallFlg)
         {
             DownCamera();
-            _TextFild.WindowDown();
-            flg = false;
+            _TextFeild.WindowDown();
+            FallFlg = false;
         }
 
         // Setting DistancePath makes the next completed move skip the hazard update, so the key
         // message stays on screen.
-        if(MasterData.Key && flg2)
+        if(MasterData.Key && KeyFlg)
         {
             KeyImage.SetActive(true);
-            _TextFild.KeyGetText();
+            _TextFeild.KeyGetText();
             DistancePath = true;
-            flg2 = false;
+            KeyFlg = false;
 
 
         }
 
-        if(MasterData.Letter && flg3)
+        if(MasterData.Letter && LetterFlg)
         {
-            _TextFild.LetterGetText();
+            _TextFeild.LetterGetText();
             DistancePath = true;
             // Reading the letter also clears the shared MoveOn. Nothing in this class restores it.
             MasterData.MoveOn = false;
-            flg3 = false;
+            LetterFlg = false;
         }
 
 
@@ -334,18 +334,18 @@ public class CameraManager : MonoBehaviour
         // covers about four tiles in a straight line. The 0.1 margin absorbs float error.
         if(MasterData.Enemy)
         {
-            float a = Vector3.Distance(MasterData.PlayerMovePos, MasterData.EnemyMovePos);
-            Debug.Log(a);
+            float distance = Vector3.Distance(MasterData.PlayerMovePos, MasterData.EnemyMovePos);
+            Debug.Log(distance);
 
-            if(a <=  4.1f)
+            if(distance <=  4.1f)
             {
                 if (!DethFlg)
                 {
-                    _TextFild.DangerText();
+                    _TextFeild.DangerText();
                 }
                 else
                 {
-                    _TextFild.DethText();
+                    _TextFeild.DethText();
                 }
 
                 _SoundBgm.VolumeDown();
@@ -364,7 +364,7 @@ public class CameraManager : MonoBehaviour
                 DangerFlg = false;
                 DethFlg = false;
 
-                _TextFild.WindowDown();
+                _TextFeild.WindowDown();
             }
         }
 
@@ -373,7 +373,7 @@ public class CameraManager : MonoBehaviour
 
     public void DethText()
     {
-        _TextFild.DethText();
+        _TextFeild.DethText();
     }
 
     /// <summary>
@@ -402,7 +402,7 @@ public class CameraManager : MonoBehaviour
     {
         if(!DangerFlg)
         {
-            _TextFild.WindowDown();
+            _TextFeild.WindowDown();
         }
     }
 
@@ -430,8 +430,8 @@ public class CameraManager : MonoBehaviour
                 {
                     //レイがあたってないとき
                     //接近
-                    float a = Vector3.Distance(MasterData.PlayerMovePos, MasterData.EnemyMovePos);
-                    if (a <= 4.1f)
+                    float distance = Vector3.Distance(MasterData.PlayerMovePos, MasterData.EnemyMovePos);
+                    if (distance <= 4.1f)
                     {
                         MasterData.HazardLevel = 1;//接近
                     }
@@ -469,7 +469,7 @@ public class CameraManager : MonoBehaviour
         {
             case 0:
 
-                _TextFild.WindowDown();
+                _TextFeild.WindowDown();
                 if (MasterData.Sound)
                 {
                     _SoundBgm.VolumeUp();
@@ -479,7 +479,7 @@ public class CameraManager : MonoBehaviour
 
             case 1:
 
-                _TextFild.DangerText();
+                _TextFeild.DangerText();
                 
                 if(MasterData.Sound)
                 {
@@ -489,7 +489,7 @@ public class CameraManager : MonoBehaviour
                 break;
 
             case 2:
-                _TextFild.DethText();
+                _TextFeild.DethText();
 
                 if (MasterData.Sound)
                 {
