@@ -72,7 +72,7 @@ public class CameraManager : MonoBehaviour
     }
 
     //右に90度回転
-    public void LightTurn()
+    public void RightTurn()
     {
         if(MoveOn)
         {

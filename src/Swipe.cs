@@ -52,14 +52,14 @@ public class Swipe : MonoBehaviour
                 }
                 else
                 {
-                    _CameraManager.LightTurn();
+                    _CameraManager.RightTurn();
                 }
             }
             if (Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.D))
             {
                 if (MasterData.Turn == true)
                 {
-                    _CameraManager.LightTurn();
+                    _CameraManager.RightTurn();
 
                 }
                 else
@@ -106,7 +106,7 @@ public class Swipe : MonoBehaviour
                                 }
                                 else
                                 {
-                                    _CameraManager.LightTurn();
+                                    _CameraManager.RightTurn();
 
                                 }
                             }
@@ -114,7 +114,7 @@ public class Swipe : MonoBehaviour
                             {
                                 if (MasterData.Turn == true)
                                 {
-                                    _CameraManager.LightTurn();
+                                    _CameraManager.RightTurn();
                                 }
                                 else
                                 {
