@@ -43,7 +43,7 @@ public class CoinUpCount : MonoBehaviour
             text.text = num.ToString();
         }
     }
-    void ei(int x)
+    void SetNumber(int x)
     {
         Number = x;
     }

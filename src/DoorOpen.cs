@@ -36,9 +36,9 @@ public class DoorOpen : MonoBehaviour
         rb.useGravity = true;
         rb.isKinematic = false;
 
-        GameObject parents = gameObject.transform.parent.gameObject;
+        GameObject parent = gameObject.transform.parent.gameObject;
 
-        Vector3 DoorRot = parents.transform.localRotation.eulerAngles;
+        Vector3 DoorRot = parent.transform.localRotation.eulerAngles;
         DoorRot.y = Mathf.Round(DoorRot.y);
 
         if(DoorRot.y == 0)

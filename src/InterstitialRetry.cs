@@ -5,7 +5,7 @@ using UnityEngine;
 public class InterstitialRetry : MonoBehaviour
 {
     //最初のリトライボタン支持したらオンに
-    private bool Onclick;
+    private bool OnclickFlg;
     private SoundBgm _SoundBgm;
     // Start is called before the first frame update
     void Start()
@@ -26,12 +26,12 @@ public class InterstitialRetry : MonoBehaviour
         }
         //リトライフラグオン。
         MasterData.Retry = true;
-        Onclick = true;
+        OnclickFlg = true;
     }
 
     void Update()
     {
-        if(MasterData.InterstitialClose && Onclick)
+        if(MasterData.InterstitialClose && OnclickFlg)
         {
             //音をオンにする
             if (MasterData.Sound)
@@ -41,7 +41,7 @@ public class InterstitialRetry : MonoBehaviour
             //シーン切り替え
             SceneManager.LoadScene("main");
             // Cleared so the scene load is requested only once for this click.
-            Onclick = false;
+            OnclickFlg = false;
         }
     }
 }
