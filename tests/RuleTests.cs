@@ -1,4 +1,4 @@
-// Tests of the rules the jobs rest on, related cases grouped, each played through the example as a user types it.
+// Tests of the rules the features rest on, related cases grouped, each played through the example as a user types it.
 using System;
 using UnityEngine;
 using Xunit;
@@ -136,7 +136,7 @@ public class RuleTests : Game
     public void Hazard_SeeingTheEnemyIsHeldWhileNearAndDropsOnceFar()
     {
         Play(26, intro: 12f);
-        Keys(JobTests.Level26ToEnemy + " Right");
+        Keys(PlayTests.Level26ToEnemy + " Right");
         string held = Keys("Right Up Left Up Right Up Up Up") + Do("wait 0.5", "look");
         Assert.Contains("camera: cell (1, 4) facing N", held);
         Assert.Contains("TextFeildText: !!!", held);

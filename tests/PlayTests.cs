@@ -1,11 +1,11 @@
-// One test a job of shared/PLAN.md, each played through the example as a user types it.
+// One test a feature of the game, each played through the example as a user types it.
 using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : Game
+public class PlayTests : Game
 {
     /// <summary>Level 1 from (1,1) facing N: west onto the key at (0,1), south to (0,0), then through the door on its south side (2 steps).</summary>
     public const string Level1Exit = "Left Up Left Up Up";
@@ -14,7 +14,7 @@ public class JobTests : Game
     public const string Level26ToEnemy = "Up Up Right Up Left Up Left Up Up Left Up Right Up Up Up Left Up Right Up";
 
     [Fact]
-    public void Job01_TitleStartOpensTheStagesAndANewDayGivesAHintPoint()
+    public void TitleStartOpensTheStagesAndANewDayGivesAHintPoint()
     {
         DateTime yesterday = DateTime.Now.AddDays(-1);
         PlayerPrefs.SetInt("MazeDailyYear", yesterday.Year);
@@ -34,7 +34,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job02_EnoughStarsUnlockTheNextTenStagesForGood()
+    public void EnoughStarsUnlockTheNextTenStagesForGood()
     {
         SaveStars(3, 3, 3, 3, 3, 3, 2);
         Launch();
@@ -51,7 +51,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job03_AStageButtonPreviewsItsMapAndLimitsWithTheMissionAtThreeStars()
+    public void AStageButtonPreviewsItsMapAndLimitsWithTheMissionAtThreeStars()
     {
         SaveStars(3);
         Launch();
@@ -69,7 +69,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job04_GoBuildsTheMazeAndLevel1HoldsThePlayerForTheHowTo()
+    public void GoBuildsTheMazeAndLevel1HoldsThePlayerForTheHowTo()
     {
         string intro = Play(1, intro: 1.5f) + Look();
         Assert.Contains("StageText_S: S", intro);
@@ -86,7 +86,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job04_AMissionShowsItsStepTargetAndStartsWithoutTheHowTo()
+    public void AMissionShowsItsStepTargetAndStartsWithoutTheHowTo()
     {
         SaveStars(3);
         string intro = Play(1, "MissionButton", 1.5f) + Look();
@@ -101,7 +101,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job05_KeysAndSwipesStepAndTurnWallsStopAndTheTurnSettingSwaps()
+    public void KeysAndSwipesStepAndTurnWallsStopAndTheTurnSettingSwaps()
     {
         Play(1);
         Do("click HowToCloseButton", "wait 0.5");
@@ -125,7 +125,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job06_TheLetterHoldsThePlayerForItsPagesAndTheKeyShowsItsIcon()
+    public void TheLetterHoldsThePlayerForItsPagesAndTheKeyShowsItsIcon()
     {
         Play(8);
         string letter = Keys("Up") + Do("wait 0.6", "look");
@@ -141,7 +141,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job07_TheDoorIsLockedWithoutTheKeyAndTheExitGradesAndSavesTheRun()
+    public void TheDoorIsLockedWithoutTheKeyAndTheExitGradesAndSavesTheRun()
     {
         Play(2);
         string locked = Keys("Up Left Up Right Up") + Look();
@@ -156,7 +156,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job08_ATrapFloorDropsThePlayerAndTheDeadPanelRetriesAfterAnAd()
+    public void ATrapFloorDropsThePlayerAndTheDeadPanelRetriesAfterAnAd()
     {
         Play(8);
         string dead = Keys("Left Up Right Up Left Up") + Do("wait 8", "look");
@@ -171,7 +171,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job08_TheFakeDoorOpensOntoAFallAndTheDeadPanelGoesToTheMenu()
+    public void TheFakeDoorOpensOntoAFallAndTheDeadPanelGoesToTheMenu()
     {
         Play(10);
         Keys("Up Left Up Left Up Up Up Left Up Left Up Right Right Up Left Up Up Right Up");
@@ -182,7 +182,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job08_WalkingIntoTheEnemyKillsThePlayer()
+    public void WalkingIntoTheEnemyKillsThePlayer()
     {
         Play(26, intro: 12f);
         string dead = Keys(Level26ToEnemy + " Right Up") + Do("wait 8", "look");
@@ -191,7 +191,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job09_TheEnemyWarnsWhenNearAndInSightAndTheMusicFollows()
+    public void TheEnemyWarnsWhenNearAndInSightAndTheMusicFollows()
     {
         Play(26, intro: 12f);
         Assert.DoesNotContain("TextFeildText", Keys("Up Up Right Up Left Up Left Up Up") + Look());
@@ -204,7 +204,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job10_TheMapShowsThePlayerAndEnemyMarkersAndHoldsThePlayer()
+    public void TheMapShowsThePlayerAndEnemyMarkersAndHoldsThePlayer()
     {
         Play(26, intro: 12f);
         string map = Do("click MapButton", "wait 0.6", "look");
@@ -219,7 +219,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job11_AHintSpendsAPointForMarkersThenNeedsAVideoOrTheNetwork()
+    public void AHintSpendsAPointForMarkersThenNeedsAVideoOrTheNetwork()
     {
         PlayerPrefs.SetInt("MazeHintPoint", 1);
         Play(1);
@@ -240,7 +240,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job12_ARewardVideoGivesThreePointsAndLocksItsButton()
+    public void ARewardVideoGivesThreePointsAndLocksItsButton()
     {
         PlayerPrefs.SetString("MazeLastTime", DateTime.Now.AddHours(-2).ToBinary().ToString());
         Launch();
@@ -257,7 +257,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job13_SoundSettingsReachEverySourceOnTheMenuAndInTheStage()
+    public void SoundSettingsReachEverySourceOnTheMenuAndInTheStage()
     {
         Launch();
         Do("click StartButton", "wait 2", "click SoundButton");
@@ -278,7 +278,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job14_RetryNextMenuAndTheOldMenuButtons()
+    public void RetryNextMenuAndTheOldMenuButtons()
     {
         Play(1);
         Do("click HowToCloseButton", "wait 0.5");
@@ -304,7 +304,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job15_ShareButtonsShareTheirMessagesAndTheStoreOpens()
+    public void ShareButtonsShareTheirMessagesAndTheStoreOpens()
     {
         PlayerPrefs.SetInt("MazeClearLevel", 2);
         SaveStars(3, 2);
@@ -325,7 +325,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job16_AdsStartHideTheBannerAndShowItOnTheDeadAndClearScreens()
+    public void AdsStartHideTheBannerAndShowItOnTheDeadAndClearScreens()
     {
         string start = Play(8);
         Assert.Contains("[ads] mobile ads initialized", start);
@@ -338,7 +338,7 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void Job17_ScreenEffectsFlashFadeFitTheSafeAreaAndRevealTheResults()
+    public void ScreenEffectsFlashFadeFitTheSafeAreaAndRevealTheResults()
     {
         Screen.safeArea = new Rect(0f, 1152f, 1080f, 768f);
         Launch();
