@@ -51,8 +51,8 @@ public class ResumeTime : MonoBehaviour
         //DateTimeを文字列に変換
         string LastTimeString = LastTime.ToBinary().ToString();
         Debug.Log(LastTimeString);
-        DateTime dt3 = System.DateTime.FromBinary(System.Convert.ToInt64(LastTimeString));
-        Debug.Log(dt3);
+        DateTime RestoredTime = System.DateTime.FromBinary(System.Convert.ToInt64(LastTimeString));
+        Debug.Log(RestoredTime);
     }
 
     private void SetTime()
